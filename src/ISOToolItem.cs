@@ -121,6 +121,11 @@ namespace GalviDex.ISOPartDataProxy
         public virtual string MID { get; set; }
 
 
+        public virtual string GetProperty(string propertyName)
+        {
+            return null;
+        }
+
         public virtual List<string> GetImages()
         {
             return null;
