@@ -26,7 +26,7 @@ namespace GalviDex.ISOPartDataProxy.Tests
         [Fact]
         public void SupplierReportGivesOneToolNamedAfterItsFile()
         {
-            var tool = Assert.Single(new SandvikReportReader(Reports.Write("EM-12.xml", Reports.Supplier)).GetToolItems());
+            var tool = Reports.SupplierTool();
             Assert.IsType<SandvikToolItem>(tool);
             Assert.Equal("EM-12", tool.MID);
         }
