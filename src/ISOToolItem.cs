@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using System.Xml.Linq;
 
@@ -88,8 +89,8 @@ namespace GalviDex.ISOPartDataProxy
             try
             {
                 // Nullable targets convert to their underlying type, so int? uses int; the
-                // conversion uses the current culture, so "1.5" parses differently across locales.
-                return (T)Convert.ChangeType(prop, Nullable.GetUnderlyingType(typeof(T)) ?? typeof(T));
+                // conversion uses the invariant culture, so "1.5" parses the same in every locale.
+                return (T)Convert.ChangeType(prop, Nullable.GetUnderlyingType(typeof(T)) ?? typeof(T), CultureInfo.InvariantCulture);
             }
             catch (Exception )
             {

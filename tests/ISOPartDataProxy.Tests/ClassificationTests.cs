@@ -16,6 +16,14 @@ namespace GalviDex.ISOPartDataProxy.Tests
         }
 
         [Fact]
+        public void RowsOfOneIsoHierarchyShareOneIsoClass()
+        {
+            Assert.All(
+                ISOClassMapper.Instance.GroupBy(item => item.ISOHierachy),
+                group => Assert.Single(group.Select(item => item.ISOClass).Distinct()));
+        }
+
+        [Fact]
         public void UnknownCodeGivesItemWithOnlyThatCode()
         {
             Assert.Equal(

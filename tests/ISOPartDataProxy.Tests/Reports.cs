@@ -11,6 +11,7 @@ namespace GalviDex.ISOPartDataProxy.Tests
         public const string General = @"<report>
   <toolItem catalogNumber=""EM-10"" orderNumber=""1001"" productGroup=""Solid end mills"" description=""End mill 10"" mcType=""MILL_SEM_CENTER_CUT"" isoType=""303_9"">
     <property name=""DC"">10</property>
+    <property name=""RE"">0.5</property>
     <property name=""Z"">4</property>
     <property name=""CENTER"">true</property>
     <property name=""COATING"">TiAlN</property>

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using Xunit;
 
 namespace GalviDex.ISOPartDataProxy.Tests
@@ -35,6 +36,21 @@ namespace GalviDex.ISOPartDataProxy.Tests
             Assert.Throws<ItemNotFoundException>(() => tool.GetProperty<float>("MISSING", throwIfFails: true));
             Assert.Throws<FormatException>(() => tool.GetProperty<int>("COATING", throwIfFails: true));
             Assert.Throws<ItemNotFoundException>(() => tool.GetAttributeValue("missing", throwIfFails: true));
+        }
+
+        [Fact]
+        public void DecimalPointParsesUnderACommaCulture()
+        {
+            var culture = CultureInfo.CurrentCulture;
+            CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+            try
+            {
+                Assert.Equal(0.5f, Reports.GeneralTools()[0].GetPropertyAsFloat("RE"));
+            }
+            finally
+            {
+                CultureInfo.CurrentCulture = culture;
+            }
         }
 
         [Fact]
