@@ -13,13 +13,13 @@ namespace GalviDex.ISOPartDataProxy
             get
             {
                 var level = 0;
-                Type do_type = this.GetType();
+                Type type = this.GetType();
                 // Only valid for types derived from PartDataInternal; any other type walks past
                 // object to a null BaseType and fails.
-                while (do_type != typeof(PartDataInternal))
+                while (type != typeof(PartDataInternal))
                 {
                     level++;
-                    do_type = do_type.BaseType;
+                    type = type.BaseType;
                 }
                 return level;
             }
@@ -27,7 +27,7 @@ namespace GalviDex.ISOPartDataProxy
 
         public override string ToString()
         {
-            return $"{(GetType()).Name}({InheritanceLevel})";
+            return $"{this.GetType().Name}({this.InheritanceLevel})";
         }
     }
 
