@@ -176,7 +176,7 @@ namespace GalviDex.ISOPartDataProxy
             {
                 // The class lookup runs once and is cached; a null result is looked up again next
                 // time.
-                return (classInfo) ?? (classInfo = ISOClassMapItem.GetClassMapItem(this.GetAttributeValue("mcType"), this.GetAttributeValue("isoType"), null));
+                return this.classInfo ?? (this.classInfo = ISOClassMapItem.GetClassMapItem(this.GetAttributeValue("mcType"), this.GetAttributeValue("isoType"), null));
             }
         }
 
@@ -197,10 +197,10 @@ namespace GalviDex.ISOPartDataProxy
             // sParams must hold the element name then the format value; fewer than two entries
             // throws IndexOutOfRangeException, which is not caught.
             var elementName = sParams[0];
-            string FileType = sParams[1];
+            var fileType = sParams[1];
             try
             {
-                return (this.Descendants(elementName).FirstOrDefault(d => d.Attribute("format")?.Value == FileType))?.Value;
+                return this.Descendants(elementName).FirstOrDefault(d => d.Attribute("format")?.Value == fileType)?.Value;
             }
             catch (InvalidOperationException e)
             {
@@ -277,7 +277,7 @@ namespace GalviDex.ISOPartDataProxy
             {
                 // Classification comes only from the first GTCClass element; if there is none,
                 // First throws InvalidOperationException, which is not caught here.
-                return (classInfo) ?? (classInfo = ISOClassMapItem.GetClassMapItem(null, null, this.Descendants(XmlNs + "GTCClass").First().Value));
+                return this.classInfo ?? (this.classInfo = ISOClassMapItem.GetClassMapItem(null, null, this.Descendants(XmlNs + "GTCClass").First().Value));
             }
         }
 
